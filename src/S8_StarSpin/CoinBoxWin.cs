@@ -1,0 +1,17 @@
+using System;
+
+[Serializable]
+public sealed class CoinBoxWin
+{
+	public int rate;
+
+	public int bet;
+
+	public int x;
+
+	public int y;
+
+	public CoinBoxWin()
+	{
+	}
+}
