@@ -140,14 +140,20 @@ public class BoardTests : Play
 		Assert.True(FramesUntil(() => panel.TM_Score.text == S8_Data.WinScore.ToString(), 200));
 	}
 
+	// A target put on the board as AutoAddItem puts it, then hit by a fired ball.
+	private static void HitTarget(string prefab, string tag)
+	{
+		StarSpinUI board = Board();
+		Open("Prefabs/" + prefab).transform.SetParent(board.transform);
+		Frames(1);
+		FireOne();
+		Program.Tap("hit " + tag);
+	}
+
 	[Fact]
 	public void ACoinBoxHitPaysItsRateTimesTheBallsBet()
 	{
-		StarSpinUI board = Board();
-		Open("Prefabs/CoinBox_x5").transform.SetParent(board.transform);
-		Frames(1);
-		FireOne();
-		Program.Tap("hit CoinBox");
+		HitTarget("CoinBox_x5", "CoinBox");
 		Frames(1);
 		Assert.Equal(9920 + 5 * 80, SavedCredit);
 		Ani_BoxCoinAdd coins = Live<Ani_BoxCoinAdd>();
@@ -160,11 +166,7 @@ public class BoardTests : Play
 	[Fact]
 	public void AGhostHitLosesTheBallAndWinsNothing()
 	{
-		StarSpinUI board = Board();
-		Open("Prefabs/NoSpin").transform.SetParent(board.transform);
-		Frames(1);
-		FireOne();
-		Program.Tap("hit NoSpin");
+		HitTarget("NoSpin", "NoSpin");
 		Frames(100);
 		Assert.Null(Live<Ani_Ball>());
 		Assert.Equal(0, GameData.NeedSpin_Cnt);
