@@ -117,16 +117,16 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.elapsed += 1.0 / 60;
-			List<GameObject> live = Scene.Where(o => o.activeInHierarchy).ToList();
-			foreach (MonoBehaviour behaviour in live.SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()))
+			List<MonoBehaviour> live = Object.FindObjectsOfType<MonoBehaviour>().ToList();
+			foreach (MonoBehaviour behaviour in live)
 				if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
 				{
 					behaviour.started = true;
 					Call(behaviour, "Start");
 				}
-			foreach (MonoBehaviour behaviour in live.SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()))
+			foreach (MonoBehaviour behaviour in live)
 				if (behaviour.started && behaviour.gameObject.activeInHierarchy) Call(behaviour, "Update");
-			foreach (GameObject doomed in Doomed.ToList()) Remove(doomed);
+			foreach (GameObject doomed in Doomed) Remove(doomed);
 			Doomed.Clear();
 		}
 
