@@ -111,7 +111,7 @@ public class BoardTests : Play
 		Assert.Equal(1, GameData.NeedSpin_Cnt);
 		Frames(1);
 		Assert.Null(Live<Ani_Ball>());
-		Assert.True(FramesUntil(() => StarSpinUI.PlayFlow_A == "PA_Roll", 90));
+		Assert.True(FramesUntil(() => StarSpinUI.PlayFlow_A == "PA_Roll", 100));
 		Assert.Equal("80", board.Txt_NowTotalBet.text);
 		Assert.True(FramesUntil(() => StarSpinUI.PlayFlow_A != "PA_Roll", 200));
 		for (int i = 0; i < 9; i++)

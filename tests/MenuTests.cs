@@ -26,11 +26,11 @@ public class MenuTests : Play
 	public void LoadingBlinksThenGivesWayToTheMenu()
 	{
 		Program.Start();
-		Assert.True(FramesUntil(() => !Live<Ani_Loading>().Txt_Load.gameObject.activeSelf, 25));
+		Ani_Loading loading = Live<Ani_Loading>();
+		Assert.True(FramesUntil(() => !loading.Txt_Load.gameObject.activeSelf, 25));
 		Assert.Equal(10000, SavedCredit);
-		Frames(280);
-		Assert.Null(Live<Ani_GameMenu>());
-		Assert.True(FramesUntil(() => Live<Ani_GameMenu>() != null, 40));
+		Assert.True(FramesUntil(() => Live<Ani_GameMenu>() != null, 400));
+		Assert.Equal(16, loading.showcnt);
 		Frames(1);
 		Assert.Null(Live<Ani_Loading>());
 	}
@@ -40,7 +40,9 @@ public class MenuTests : Play
 	{
 		AdmobInfo.IsAdInterstitial = "Yes";
 		Program.Start();
+		Ani_Loading loading = Live<Ani_Loading>();
 		Assert.True(FramesUntil(() => Live<Ani_GameMenu>() != null, 140));
+		Assert.Equal(6, loading.showcnt);
 		Assert.Equal("Show", AdmobInfo.IsAdInterstitial);
 	}
 
