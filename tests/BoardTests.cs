@@ -34,10 +34,13 @@ public class BoardTests : Play
 		AdmobInfo.IsVideoLoaded = "Yes";
 		Program.Tap("FUN_BTN_SPIN");
 		Frames(2);
-		Assert.True(board.BTN_StopSpin.gameObject.activeSelf);
+		Assert.True(board.BTN_Spin.gameObject.activeSelf);
 		Assert.Single(Object.FindObjectsOfType<Ani_Ball>());
 		Assert.Equal("Watch_Ads", board.Js_Tip.Go_Type);
 		Assert.Contains("No Chips", board.Js_Tip.TM_Text.text);
+		Program.Tap("Fun_BTN_NO");
+		Frames(2);
+		Assert.False(board.Tip.activeSelf);
 	}
 
 	[Fact]

@@ -320,6 +320,7 @@ public class StarSpinUI : MonoBehaviour
 		}
 		if (S8_Data.TotalBet > S8_Data.MyCredit)
 		{
+			FUN_BTN_STOPSPIN();
 			if (AdmobInfo.IsVideoLoaded == "Yes")
 			{
 				Tip.SetActive(true);
