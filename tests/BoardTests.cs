@@ -76,16 +76,27 @@ public class BoardTests : Play
 	[Fact]
 	public void ExitSavesTheCreditAndGoesBackToLoading()
 	{
+		PlayerPrefs.SetInt("Ads_cnt", 9);
 		Board();
 		FireOne();
+		Program.Tap("hit Spin");
+		Frames(100);
+		FireOne();
+		Program.Tap("hit Spin");
 		Program.Tap("FUN_BTN_Exit");
-		Assert.Equal(9920, GameData.MyCredit);
-		Assert.Equal(9920, SavedCredit);
+		Assert.Equal(9840, GameData.MyCredit);
+		Assert.Equal(9840, SavedCredit);
 		Frames(1);
 		Assert.Null(Live<StarSpinUI>());
 		Assert.Empty(Object.FindObjectsOfType<Ani_StartSpin>());
-		Assert.Equal(9920, GameData.MyCredit);
+		Assert.Equal(9840, GameData.MyCredit);
 		Assert.NotNull(Live<Ani_Loading>());
+
+		// Left mid-roll with a spin queued: back on the board, a new star's spin rolls.
+		Assert.Equal("0", Board().Txt_SpinCnt.text);
+		FireOne();
+		Program.Tap("hit Spin");
+		Assert.True(FramesUntil(() => GameData.NeedSpin_Cnt == 0, 100));
 	}
 
 	[Fact]

@@ -137,6 +137,8 @@ public class StarSpinUI : MonoBehaviour
 		}
 		WaitUI.SetActive(false);
 		S8_Data.SpinArr.clear();
+		GameData.NeedSpin_Cnt = 0;
+		PlayFlow_A = "PA_Init";
 	}
 
 	public virtual void Update()
