@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7 to 20: the board, played as the host plays it.
+// The board, played as the host plays it.
 public class BoardTests : Play
 {
 	[Fact]

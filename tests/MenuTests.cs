@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 1 to 6: the loading screen, the menu and the message tip.
+// The loading screen, the menu and the message tip.
 public class MenuTests : Play
 {
 	[Theory]

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 14: the slot rules, straight on S8_Data as StarSpinUI calls it.
+// The slot rules, straight on S8_Data as StarSpinUI calls it.
 public class SlotRulesTests : Play
 {
 	// Check_Line, Check_RollNum and Get_WinScore on the reels given, for a queued bet of 80 (8 units of 10).
