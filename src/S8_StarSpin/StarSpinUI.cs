@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -80,7 +78,7 @@ public class StarSpinUI : MonoBehaviour
 
 	private GameObject bigwin;
 
-	private int FireBall_Dealy;
+	private int FireBall_Delay;
 
 	private float NowTimer;
 
@@ -112,7 +110,6 @@ public class StarSpinUI : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
 		for (int i = 0; i < 9; i++)
 		{
 			Js_Roll[i].SetIni(Roll_Tx, i);
@@ -125,10 +122,10 @@ public class StarSpinUI : MonoBehaviour
 		Txt_WinScore.text = "0";
 		AddStar();
 		Ads_cnt = Ads_NeedCnt;
-		if (PlayerPrefs.HasKey("Ads_cnt") == flag)
+		if (PlayerPrefs.HasKey("Ads_cnt"))
 		{
 			Ads_cnt = PlayerPrefs.GetInt("Ads_cnt");
-			Debug.Log(RuntimeServices.op_Addition("Ads_cnt:", Ads_cnt));
+			Debug.Log("Ads_cnt:" + Ads_cnt);
 		}
 		else
 		{
@@ -165,11 +162,11 @@ public class StarSpinUI : MonoBehaviour
 				Tip.SetActive(true);
 				if (GameData.LanguageMode == 0)
 				{
-					Js_Tip.SetText(RuntimeServices.op_Addition(RuntimeServices.op_Addition("恭喜", Ads_NeedCnt), "轉任務成功!\n\n+ 1000 分"), string.Empty, string.Empty, "OK", "ShowAD");
+					Js_Tip.SetText("恭喜" + Ads_NeedCnt + "轉任務成功!\n\n+ 1000 分", string.Empty, string.Empty, "OK", "ShowAD");
 				}
 				else
 				{
-					Js_Tip.SetText(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Mission Completed!!", Ads_NeedCnt), " Run Ok!\n\n+ 1000P"), string.Empty, string.Empty, "OK", "ShowAD");
+					Js_Tip.SetText("Mission Completed!!" + Ads_NeedCnt + " Run Ok!\n\n+ 1000P", string.Empty, string.Empty, "OK", "ShowAD");
 				}
 				Txt_MyCredit.text = S8_Data.MyCredit.ToString();
 				ChangePlayFlow("PA_Ads_cnt");
@@ -208,7 +205,7 @@ public class StarSpinUI : MonoBehaviour
 			}
 			break;
 		case "PA_Roll":
-			if (CkeckRoll_OK() == 9)
+			if (CheckRoll_OK() == 9)
 			{
 				Txt_WinScore.text = S8_Data.WinScore.ToString();
 				if (S8_Data.WinScore > 0)
@@ -220,8 +217,8 @@ public class StarSpinUI : MonoBehaviour
 					if (S8_Data.IsBigWin)
 					{
 						bigwin = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("S8Fruit/Prefabs/BigWin01"));
-						Ani_BigWin component = (Ani_BigWin)bigwin.GetComponent("Ani_BigWin");
-						component.NeedShowScore = S8_Data.WinScore;
+						Ani_BigWin js_BigWin = (Ani_BigWin)bigwin.GetComponent("Ani_BigWin");
+						js_BigWin.NeedShowScore = S8_Data.WinScore;
 						bigwin.transform.parent = transform;
 					}
 				}
@@ -254,19 +251,14 @@ public class StarSpinUI : MonoBehaviour
 		AutoAddItem();
 		if (S8_Data.CoinBoxWin.length > 0)
 		{
-			object obj = S8_Data.CoinBoxWin[0];
-			if (!(obj is CoinBoxWin))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(CoinBoxWin));
-			}
-			CoinBoxWin coinBoxWin = (CoinBoxWin)obj;
-			((CollectionBase)S8_Data.CoinBoxWin).RemoveAt(0);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_Add"));
-			gameObject.transform.SetParent(MainCanvas.transform);
-			Ani_BoxCoinAdd component2 = (Ani_BoxCoinAdd)gameObject.GetComponent("Ani_BoxCoinAdd");
-			int num = coinBoxWin.rate * coinBoxWin.bet;
-			component2.Set(num);
-			S8_Data.MyCredit += num;
+			CoinBoxWin coinBoxWin = (CoinBoxWin)S8_Data.CoinBoxWin[0];
+			S8_Data.CoinBoxWin.RemoveAt(0);
+			GameObject coinAdd = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_Add"));
+			coinAdd.transform.SetParent(MainCanvas.transform);
+			Ani_BoxCoinAdd js_CoinAdd = (Ani_BoxCoinAdd)coinAdd.GetComponent("Ani_BoxCoinAdd");
+			int coin = coinBoxWin.rate * coinBoxWin.bet;
+			js_CoinAdd.Set(coin);
+			S8_Data.MyCredit += coin;
 			MyTools.SetLong("MyS8_Credit", S8_Data.MyCredit);
 			PlayerPrefs.Save();
 			Txt_MyCredit.text = S8_Data.MyCredit.ToString("0,0");
@@ -274,19 +266,17 @@ public class StarSpinUI : MonoBehaviour
 		Txt_SpinCnt.text = GameData.NeedSpin_Cnt.ToString();
 		if (TopMenu.rectTransform.localPosition.y >= 206f)
 		{
-			int num2 = -210;
 			Vector3 localPosition = TopMenu.rectTransform.localPosition;
-			localPosition.y = num2;
+			localPosition.y = -210f;
 			TopMenu.rectTransform.localPosition = localPosition;
 		}
 		else
 		{
-			float num3 = TopMenu.rectTransform.localPosition.y + 0.5f;
-			Vector3 localPosition2 = TopMenu.rectTransform.localPosition;
-			localPosition2.y = num3;
-			TopMenu.rectTransform.localPosition = localPosition2;
+			Vector3 localPosition = TopMenu.rectTransform.localPosition;
+			localPosition.y += 0.5f;
+			TopMenu.rectTransform.localPosition = localPosition;
 		}
-		if (!(AdmobInfo.IsVideoShowed == "Show_Ok"))
+		if (AdmobInfo.IsVideoShowed != "Show_Ok")
 		{
 			return;
 		}
@@ -296,11 +286,11 @@ public class StarSpinUI : MonoBehaviour
 		Tip.SetActive(true);
 		if (GameData.LanguageMode == 0)
 		{
-			Js_Tip.SetText(RuntimeServices.op_Addition("+ 5000 分\n\n$：", S8_Data.MyCredit), string.Empty, string.Empty, "OK", "Nothing");
+			Js_Tip.SetText("+ 5000 分\n\n$：" + S8_Data.MyCredit, string.Empty, string.Empty, "OK", "Nothing");
 		}
 		else
 		{
-			Js_Tip.SetText(RuntimeServices.op_Addition("Get Free Coins!\n\n+ 5000 \n\n$：", S8_Data.MyCredit), string.Empty, string.Empty, "OK", "Nothing");
+			Js_Tip.SetText("Get Free Coins!\n\n+ 5000 \n\n$：" + S8_Data.MyCredit, string.Empty, string.Empty, "OK", "Nothing");
 		}
 		Txt_MyCredit.text = S8_Data.MyCredit.ToString();
 		AdmobInfo.IsVideoShowed = string.Empty;
@@ -315,8 +305,8 @@ public class StarSpinUI : MonoBehaviour
 		{
 			return;
 		}
-		FireBall_Dealy--;
-		if (FireBall_Dealy >= 0)
+		FireBall_Delay--;
+		if (FireBall_Delay >= 0)
 		{
 			return;
 		}
@@ -341,9 +331,9 @@ public class StarSpinUI : MonoBehaviour
 		MyTools.SetLong("MyS8_Credit", S8_Data.MyCredit);
 		PlayerPrefs.Save();
 		Txt_MyCredit.text = S8_Data.MyCredit.ToString("0,0");
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Ball"));
-		gameObject.transform.position = Js_FireStation.ballTmp.transform.position;
-		FireBall_Dealy = 170 + UnityEngine.Random.Range(0, 30);
+		GameObject ball = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Ball"));
+		ball.transform.position = Js_FireStation.ballTmp.transform.position;
+		FireBall_Delay = 170 + UnityEngine.Random.Range(0, 30);
 	}
 
 	public virtual bool AddScore()
@@ -474,7 +464,7 @@ public class StarSpinUI : MonoBehaviour
 	public virtual void FUN_BTN_SPIN()
 	{
 		IsSpinBall = true;
-		FireBall_Dealy = 1;
+		FireBall_Delay = 1;
 		BTN_StopSpin.gameObject.SetActive(true);
 		BTN_Spin.gameObject.SetActive(false);
 	}
@@ -486,22 +476,22 @@ public class StarSpinUI : MonoBehaviour
 		BTN_Spin.gameObject.SetActive(true);
 	}
 
-	public virtual int CkeckRoll_OK()
+	public virtual int CheckRoll_OK()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < 9; i++)
 		{
 			if (Js_Roll[i].Roll_Ok)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public virtual void GoToSpin()
 	{
-		if (!(PlayFlow_A == "PA_Play"))
+		if (PlayFlow_A != "PA_Play")
 		{
 			return;
 		}
@@ -543,45 +533,45 @@ public class StarSpinUI : MonoBehaviour
 
 	public virtual void AddStar()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/StartSpin"));
-		gameObject.transform.position = transform.position;
-		gameObject.transform.SetParent(transform);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject star = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/StartSpin"));
+		star.transform.position = transform.position;
+		star.transform.SetParent(transform);
+		star.transform.localScale = new Vector3(1f, 1f, 1f);
 		cnt = 40;
 	}
 
 	public virtual void AddGhost()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/NoSpin"));
-		gameObject.transform.position = transform.position;
-		gameObject.transform.SetParent(transform);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject ghost = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/NoSpin"));
+		ghost.transform.position = transform.position;
+		ghost.transform.SetParent(transform);
+		ghost.transform.localScale = new Vector3(1f, 1f, 1f);
 		cnt = 40;
 	}
 
 	public virtual void AddCoinBox()
 	{
-		GameObject gameObject = null;
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num < 5)
+		GameObject coinBox;
+		int chance = UnityEngine.Random.Range(0, 100);
+		if (chance < 5)
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x10"));
+			coinBox = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x10"));
 		}
-		else if (num < 10)
+		else if (chance < 10)
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x5"));
+			coinBox = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x5"));
 		}
-		else if (num < 15)
+		else if (chance < 15)
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x3"));
+			coinBox = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x3"));
 		}
 		else
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x1"));
+			coinBox = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinBox_x1"));
 		}
-		gameObject.transform.position = transform.position;
-		gameObject.transform.SetParent(transform);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		coinBox.transform.position = transform.position;
+		coinBox.transform.SetParent(transform);
+		coinBox.transform.localScale = new Vector3(1f, 1f, 1f);
 		cnt = 40;
 	}
 
@@ -601,11 +591,7 @@ public class StarSpinUI : MonoBehaviour
 
 	public static void ChangePlayFlow(string Go)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(PlayFlow_A, "-->"), Go));
+		Debug.Log(PlayFlow_A + "-->" + Go);
 		PlayFlow_A = Go;
-	}
-
-	public virtual void Main()
-	{
 	}
 }
