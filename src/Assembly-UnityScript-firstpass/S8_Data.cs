@@ -1,10 +1,6 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using UnityScript.Lang;
-using Object = UnityEngine.Object;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
@@ -203,139 +199,120 @@ public class S8_Data : MonoBehaviour
         8
     }});
     [NonSerialized()]
-    public static int Next_9Type_Cnt = UnityEngine.Random.Range(5, 0xa);
+    public static int Next_9Type_Cnt = UnityEngine.Random.Range(5, 10);
     [NonSerialized()]
     public static string[] LineName = new string[]{"荔枝", "橘子", "葡萄", "西瓜", "銅鐘", "星星", "BAR", "紅7", "藍7", "ANY 7"};
 
     public static void Get_WinScore()
     {
-        int i = default(int);
-        S8_Data.NowTotalBet = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(S8_Data.SpinArr[0]);
+        S8_Data.NowTotalBet = (int) S8_Data.SpinArr[0];
         S8_Data.SpinArr.RemoveAt(0);
-        int unitBet = (S8_Data.NowTotalBet / 8);
+        int unitBet = S8_Data.NowTotalBet / 8;
         int[] rates = null;
         S8_Data.IsBigWin = false;
         S8_Data.WinScore = 0;
-        for (i = 0; ((i < 8)); i = (i + 1))
+        for (int i = 0; i < 8; i++)
         {
+            if (S8_Data.Roll_Num[i] == 3 && i > 3)
             {
-                if (((((int) S8_Data.Roll_Num[i]) == 3) && (i > 3)))
-                {
-                    rates = (S8_Data.Rate_Type[i]) as int[];
-                    S8_Data.WinScore = (S8_Data.WinScore + (rates[(((int) S8_Data.Roll_Num[i]) - 3)] * unitBet));
-                }
+                rates = S8_Data.Rate_Type[i] as int[];
+                S8_Data.WinScore = S8_Data.WinScore + rates[S8_Data.Roll_Num[i] - 3] * unitBet;
+            }
 
-                else if ((((int) S8_Data.Roll_Num[i]) > 3))
+            else if (S8_Data.Roll_Num[i] > 3)
+            {
+                rates = S8_Data.Rate_Type[i] as int[];
+                S8_Data.WinScore = S8_Data.WinScore + rates[S8_Data.Roll_Num[i] - 3] * unitBet;
+                if (S8_Data.Roll_Num[i] > 6)
                 {
-                    rates = (S8_Data.Rate_Type[i]) as int[];
-                    S8_Data.WinScore = (S8_Data.WinScore + (rates[(((int) S8_Data.Roll_Num[i]) - 3)] * unitBet));
-                    if ((((int) S8_Data.Roll_Num[i]) > 6))
-                    {
-                        S8_Data.IsBigWin = true;
-                    }
+                    S8_Data.IsBigWin = true;
                 }
             }
         }
 
-        for (i = 0; ((i < 8)); i = (i + 1))
+        for (int i = 0; i < 8; i++)
         {
+            if (S8_Data.LineWin[i] > 0)
             {
-                if ((((int) S8_Data.LineWin[i]) > 0))
-                {
-                    S8_Data.WinScore = (S8_Data.WinScore + (S8_Data.Rate_Line[((int) S8_Data.LineWinType[i])] * unitBet));
-                }
+                S8_Data.WinScore = S8_Data.WinScore + S8_Data.Rate_Line[S8_Data.LineWinType[i]] * unitBet;
             }
         }
 
         S8_Data.Roll_Num = new int[9];
-        for (i = 0; ((i < 9)); i = (i + 1))
+        for (int i = 0; i < 9; i++)
         {
-            {
-                S8_Data.Roll_Num[((int) S8_Data.Roll_Fin[i])] = (((int) S8_Data.Roll_Num[((int) S8_Data.Roll_Fin[i])]) + 1);
-            }
+            S8_Data.Roll_Num[S8_Data.Roll_Fin[i]] = S8_Data.Roll_Num[S8_Data.Roll_Fin[i]] + 1;
         }
 
         int distinctCount = 0;
-        for (i = 0; ((i < 9)); i = (i + 1))
+        for (int i = 0; i < 9; i++)
         {
+            if (S8_Data.Roll_Num[i] == 1)
             {
-                if ((((int) S8_Data.Roll_Num[i]) == 1))
-                {
-                    distinctCount = (distinctCount + 1);
-                }
+                distinctCount = distinctCount + 1;
             }
         }
 
-        if ((distinctCount == 9))
+        if (distinctCount == 9)
         {
-            S8_Data.WinScore = (S8_Data.WinScore + (S8_Data.Rate_Line[9] * unitBet));
+            S8_Data.WinScore = S8_Data.WinScore + S8_Data.Rate_Line[9] * unitBet;
             S8_Data.IsBigWin = true;
-            for (i = 0; ((i < 9)); i = (i + 1))
+            for (int i = 0; i < 9; i++)
             {
-                {
-                    S8_Data.Roll_Win[i] = 1;
-                }
+                S8_Data.Roll_Win[i] = 1;
             }
         }
     }
 
     public static void Get_Normal_Fin(Array FinList)
     {
-        int i = default(int);
-        for (i = 0; ((i < 9)); i = (i + 1))
+        for (int i = 0; i < 9; i++)
         {
-            {
-                S8_Data.Roll_Fin[i] = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(FinList[UnityEngine.Random.Range(0, FinList.length)]);
-            }
+            S8_Data.Roll_Fin[i] = (int) FinList[UnityEngine.Random.Range(0, FinList.length)];
         }
     }
 
     public static void Get_All_Fin(int type)
     {
-        int i = default(int);
-        if ((type < 10))
+        if (type < 10)
         {
-            for (i = 0; ((i < 9)); i = (i + 1))
+            for (int i = 0; i < 9; i++)
             {
-                {
-                    S8_Data.Roll_Fin[i] = type;
-                }
+                S8_Data.Roll_Fin[i] = type;
             }
         }
     }
 
     public static void Get_9Roll_Fin()
     {
-        int i = UnityEngine.Random.Range(0, 9);
-        for (int i2 = 0; ((i2 < 9)); i2 = (i2 + 1))
+        int symbol = UnityEngine.Random.Range(0, 9);
+        for (int i = 0; i < 9; i++)
         {
+            S8_Data.Roll_Fin[i] = symbol;
+            symbol = symbol + 1;
+            if (symbol == 9)
             {
-                S8_Data.Roll_Fin[i2] = i;
-                i = (i + 1);
-                if ((i == 9))
-                {
-                    i = 0;
-                }
+                symbol = 0;
             }
         }
     }
 
     public static void Get_OneLine_Fin()
     {
-        int i = UnityEngine.Random.Range(0, 8);
-        int[] cells = S8_Data.LineData[i] as int[];
-        S8_Data.Roll_Fin[((int) cells[0])] = S8_Data.Roll_Fin[i];
-        S8_Data.Roll_Fin[((int) cells[1])] = S8_Data.Roll_Fin[i];
-        S8_Data.Roll_Fin[((int) cells[2])] = S8_Data.Roll_Fin[i];
+        int line = UnityEngine.Random.Range(0, 8);
+        int[] cells = S8_Data.LineData[line] as int[];
+        S8_Data.Roll_Fin[cells[0]] = S8_Data.Roll_Fin[line];
+        S8_Data.Roll_Fin[cells[1]] = S8_Data.Roll_Fin[line];
+        S8_Data.Roll_Fin[cells[2]] = S8_Data.Roll_Fin[line];
     }
 
     public static void Get_Roll_Fin()
     {
         bool isAllFin = false;
-        int symbol = default(int);
-        if ((UnityEngine.Random.Range(0, 0x3e8) <= 2))
+        int symbol;
+        if (UnityEngine.Random.Range(0, 1000) <= 2)
         {
-            if ((UnityEngine.Random.Range(0, 100) <= 0x5f))
+            if (UnityEngine.Random.Range(0, 100) <= 95)
             {
                 symbol = UnityEngine.Random.Range(0, 6);
             }
@@ -349,15 +326,15 @@ public class S8_Data : MonoBehaviour
             isAllFin = true;
         }
 
-        if ((!isAllFin))
+        if (!isAllFin)
         {
             S8_Data.Get_Normal_Fin(S8_Data.FinList_M1);
-            if ((S8_Data.NoWin_Cnt > 4))
+            if (S8_Data.NoWin_Cnt > 4)
             {
                 S8_Data.Get_OneLine_Fin();
             }
 
-            if ((S8_Data.NowPlay_Cnt >= S8_Data.Next_9Type_Cnt))
+            if (S8_Data.NowPlay_Cnt >= S8_Data.Next_9Type_Cnt)
             {
                 S8_Data.NowPlay_Cnt = 0;
                 S8_Data.Get_9Roll_Fin();
@@ -368,64 +345,56 @@ public class S8_Data : MonoBehaviour
         S8_Data.Check_Line();
         S8_Data.Check_RollNum();
         S8_Data.Get_WinScore();
-        if ((S8_Data.WinScore > 0))
+        if (S8_Data.WinScore > 0)
         {
             S8_Data.NoWin_Cnt = 0;
         }
 
         else
         {
-            S8_Data.NoWin_Cnt = (S8_Data.NoWin_Cnt + 1);
+            S8_Data.NoWin_Cnt = S8_Data.NoWin_Cnt + 1;
         }
 
-        S8_Data.NowPlay_Cnt = (S8_Data.NowPlay_Cnt + 1);
+        S8_Data.NowPlay_Cnt = S8_Data.NowPlay_Cnt + 1;
     }
 
     public static void Set_Roll_Win(int type)
     {
-        int i = default(int);
-        for (i = 0; ((i < 9)); i = (i + 1))
+        for (int i = 0; i < 9; i++)
         {
+            if (S8_Data.Roll_Fin[i] == type)
             {
-                if ((((int) S8_Data.Roll_Fin[i]) == type))
-                {
-                    S8_Data.Roll_Win[i] = 1;
-                }
+                S8_Data.Roll_Win[i] = 1;
             }
         }
     }
 
     public static void Check_RollNum()
     {
-        int i = default(int);
         S8_Data.Roll_Num = new int[9];
-        for (i = 0; ((i < 9)); i = (i + 1))
+        for (int i = 0; i < 9; i++)
         {
-            {
-                S8_Data.Roll_Num[((int) S8_Data.Roll_Fin[i])] = (((int) S8_Data.Roll_Num[((int) S8_Data.Roll_Fin[i])]) + 1);
-            }
+            S8_Data.Roll_Num[S8_Data.Roll_Fin[i]] = S8_Data.Roll_Num[S8_Data.Roll_Fin[i]] + 1;
         }
 
-        S8_Data.Roll_Num[7] = (((int) S8_Data.Roll_Num[7]) + ((int) S8_Data.Roll_Num[8]));
-        for (i = 0; ((i < 8)); i = (i + 1))
+        S8_Data.Roll_Num[7] = S8_Data.Roll_Num[7] + S8_Data.Roll_Num[8];
+        for (int i = 0; i < 8; i++)
         {
+            if (S8_Data.Roll_Num[i] == 3 && i > 3)
             {
-                if ((((((int) S8_Data.Roll_Num[i]) == 3) && (i > 3))))
+                S8_Data.Set_Roll_Win(i);
+                if (i == 7)
                 {
-                    S8_Data.Set_Roll_Win(i);
-                    if ((i == 7))
-                    {
-                        S8_Data.Set_Roll_Win((i + 1));
-                    }
+                    S8_Data.Set_Roll_Win(i + 1);
                 }
+            }
 
-                else if ((((int) S8_Data.Roll_Num[i]) > 3))
+            else if (S8_Data.Roll_Num[i] > 3)
+            {
+                S8_Data.Set_Roll_Win(i);
+                if (i == 7)
                 {
-                    S8_Data.Set_Roll_Win(i);
-                    if ((i == 7))
-                    {
-                        S8_Data.Set_Roll_Win((i + 1));
-                    }
+                    S8_Data.Set_Roll_Win(i + 1);
                 }
             }
         }
@@ -433,31 +402,28 @@ public class S8_Data : MonoBehaviour
 
     public static void Check_Line()
     {
-        int i = default(int);
         S8_Data.LineWin = new int[10];
         S8_Data.LineWinType = new int[10];
         S8_Data.Roll_Win = new int[9];
-        for (i = 0; ((i < 8)); i = (i + 1))
+        for (int i = 0; i < 8; i++)
         {
+            int[] cells = S8_Data.LineData[i] as int[];
+            if (S8_Data.Roll_Fin[cells[0]] == S8_Data.Roll_Fin[cells[1]] && S8_Data.Roll_Fin[cells[1]] == S8_Data.Roll_Fin[cells[2]])
             {
-                int[] cells = S8_Data.LineData[i] as int[];
-                if ((((S8_Data.Roll_Fin[((int) cells[0])] == S8_Data.Roll_Fin[((int) cells[1])]) && (S8_Data.Roll_Fin[((int) cells[1])] == S8_Data.Roll_Fin[((int) cells[2])]))))
-                {
-                    S8_Data.LineWin[i] = 1;
-                    S8_Data.LineWinType[i] = ((int) S8_Data.Roll_Fin[((int) cells[0])]);
-                    S8_Data.Roll_Win[((int) cells[0])] = 1;
-                    S8_Data.Roll_Win[((int) cells[1])] = 1;
-                    S8_Data.Roll_Win[((int) cells[2])] = 1;
-                }
+                S8_Data.LineWin[i] = 1;
+                S8_Data.LineWinType[i] = S8_Data.Roll_Fin[cells[0]];
+                S8_Data.Roll_Win[cells[0]] = 1;
+                S8_Data.Roll_Win[cells[1]] = 1;
+                S8_Data.Roll_Win[cells[2]] = 1;
+            }
 
-                else if (((((S8_Data.Roll_Fin[((int) cells[0])] == 7) || (S8_Data.Roll_Fin[((int) cells[0])] == 8)) && ((((S8_Data.Roll_Fin[((int) cells[1])] == 7) || (S8_Data.Roll_Fin[((int) cells[1])] == 8)) && ((((S8_Data.Roll_Fin[((int) cells[2])] == 7) || (S8_Data.Roll_Fin[((int) cells[2])] == 8)))))))))
-                {
-                    S8_Data.LineWin[i] = 1;
-                    S8_Data.LineWinType[i] = 9;
-                    S8_Data.Roll_Win[((int) cells[0])] = 1;
-                    S8_Data.Roll_Win[((int) cells[1])] = 1;
-                    S8_Data.Roll_Win[((int) cells[2])] = 1;
-                }
+            else if ((S8_Data.Roll_Fin[cells[0]] == 7 || S8_Data.Roll_Fin[cells[0]] == 8) && (S8_Data.Roll_Fin[cells[1]] == 7 || S8_Data.Roll_Fin[cells[1]] == 8) && (S8_Data.Roll_Fin[cells[2]] == 7 || S8_Data.Roll_Fin[cells[2]] == 8))
+            {
+                S8_Data.LineWin[i] = 1;
+                S8_Data.LineWinType[i] = 9;
+                S8_Data.Roll_Win[cells[0]] = 1;
+                S8_Data.Roll_Win[cells[1]] = 1;
+                S8_Data.Roll_Win[cells[2]] = 1;
             }
         }
     }
@@ -467,10 +433,6 @@ public class S8_Data : MonoBehaviour
     }
 
     public virtual void Update()
-    {
-    }
-
-    public virtual void Main()
     {
     }
 }
