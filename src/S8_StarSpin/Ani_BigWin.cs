@@ -11,10 +11,6 @@ public class Ani_BigWin : MonoBehaviour
 
 	private long NoScore;
 
-	public Ani_BigWin()
-	{
-	}
-
 	public virtual void Start()
 	{
 		TM_Score.text = "0";
@@ -24,7 +20,7 @@ public class Ani_BigWin : MonoBehaviour
 	public virtual void Update()
 	{
 		TM_Score.text = NoScore.ToString();
-		if (!(NeedShowScore > 0))
+		if (NeedShowScore <= 0)
 		{
 			return;
 		}
@@ -63,9 +59,5 @@ public class Ani_BigWin : MonoBehaviour
 			NeedShowScore--;
 			NoScore++;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -108,10 +108,9 @@ public class Ani_Roll : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		Vector3 localPosition2 = Roll.rectTransform.localPosition;
-		localPosition2.y = num;
-		Roll.rectTransform.localPosition = localPosition2;
+		localPosition = Roll.rectTransform.localPosition;
+		localPosition.y = 0f;
+		Roll.rectTransform.localPosition = localPosition;
 		Roll_Img[3].sprite = Roll_Img[2].sprite;
 		Roll_Img[2].sprite = Roll_Img[1].sprite;
 		Roll_Img[1].sprite = Roll_Img[0].sprite;
@@ -135,7 +134,7 @@ public class Ani_Roll : MonoBehaviour
 		Vector3 localPosition = Roll.rectTransform.localPosition;
 		localPosition.y = Roll.rectTransform.localPosition.y - 4f;
 		Roll.rectTransform.localPosition = localPosition;
-		if (!(Roll.rectTransform.localPosition.y == -72f))
+		if (Roll.rectTransform.localPosition.y != -72f)
 		{
 			return;
 		}
@@ -146,10 +145,9 @@ public class Ani_Roll : MonoBehaviour
 			Roll_Ok = true;
 			return;
 		}
-		int num = 0;
-		Vector3 localPosition2 = Roll.rectTransform.localPosition;
-		localPosition2.y = num;
-		Roll.rectTransform.localPosition = localPosition2;
+		localPosition = Roll.rectTransform.localPosition;
+		localPosition.y = 0f;
+		Roll.rectTransform.localPosition = localPosition;
 		Roll_Img[3].sprite = Roll_Img[2].sprite;
 		Roll_Img[2].sprite = Roll_Img[1].sprite;
 		Roll_Img[1].sprite = Roll_Img[0].sprite;
@@ -169,9 +167,5 @@ public class Ani_Roll : MonoBehaviour
 	public virtual void DelayTime_Zero()
 	{
 		NowTimer = Time.time;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -10,8 +10,4 @@ public sealed class CoinBoxWin
 	public int x;
 
 	public int y;
-
-	public CoinBoxWin()
-	{
-	}
 }
