@@ -14,18 +14,16 @@ public class Ani_Loading : MonoBehaviour {
 		Isshow = true;	
 	}
 	void Start () {
-		bool PlayisOk=true;
-		Screen.sleepTimeout = (int)(SleepTimeout.NeverSleep);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		DelayTime_Zero();
 		showcnt = 0;
-		if(PlayerPrefs.HasKey("MyS8_Credit")==PlayisOk){		
-			int IsOld=0;
-			IsOld=PlayerPrefs.GetInt("MyS8_Credit");
+		if(PlayerPrefs.HasKey("MyS8_Credit")){		
+			int OldCredit=PlayerPrefs.GetInt("MyS8_Credit");
 			GameData.MyCredit=MyTools.GetLong("MyS8_Credit");
-			if(IsOld>0 && (int)GameData.MyCredit==0){
-				GameData.MyCredit = IsOld;	
-				Debug.Log("aa:"+IsOld);
+			if(OldCredit>0 && (int)GameData.MyCredit==0){
+				GameData.MyCredit = OldCredit;	
+				Debug.Log("aa:"+OldCredit);
 			}
 			//-----------
 			S8_Data.JP_Score=PlayerPrefs.GetInt("MyS8_JP_Score");
@@ -66,7 +64,7 @@ public class Ani_Loading : MonoBehaviour {
 	/// 時間延遲功能
 	/// </summary>
 	public bool DelayTime_Chk(float _time){
-		return Time.time>NowTimer+_time? true:false;
+		return Time.time>NowTimer+_time;
 	}
 	public void DelayTime_Zero(){
 		NowTimer = Time.time;

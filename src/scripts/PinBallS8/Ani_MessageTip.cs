@@ -169,7 +169,7 @@ public class Ani_MessageTip : MonoBehaviour {
 	//-------------------------------------------------------------
 	// Update is called once per frame
 	void Update () {
-		if(GameData.NeedColseTipBox){
+		if(GameData.NeedCloseTipBox){
 			CloseBox();
 		}
 	}

@@ -37,19 +37,19 @@ public class Ani_StartSpin : MonoBehaviour {
 			if(gameObject.tag=="Spin"){
 				//自旋转动画
 				iTween.RotateFrom(gameObject, iTween.Hash("z",90f,"time",0.25f,"easetype",iTween.EaseType.easeInExpo,"oncomplete","RotateOK"));
-				Ani_Ball dd = (Ani_Ball)coll.gameObject.GetComponent("Ani_Ball");
-				S8_Data.SpinArr.Add(dd.bet);
+				Ani_Ball ball = (Ani_Ball)coll.gameObject.GetComponent("Ani_Ball");
+				S8_Data.SpinArr.Add(ball.bet);
 				GameData.NeedSpin_Cnt+=1;
 				//音效
                 Sound_Audio.clip= (AudioClip)Resources.Load("S8Fruit/Audio/d9", typeof(AudioClip));
                 Sound_Audio.Play();
 			}
 			if(gameObject.tag=="CoinBox"){
-				Ani_Ball dd = (Ani_Ball)coll.gameObject.GetComponent("Ani_Ball");
-				CoinBoxWin fa = new CoinBoxWin();
-				fa.rate = IsHitRate;
-				fa.bet = dd.bet;
-				S8_Data.CoinBoxWin.Add(fa);
+				Ani_Ball ball = (Ani_Ball)coll.gameObject.GetComponent("Ani_Ball");
+				CoinBoxWin win = new CoinBoxWin();
+				win.rate = IsHitRate;
+				win.bet = ball.bet;
+				S8_Data.CoinBoxWin.Add(win);
 				//音效
                 Sound_Audio.clip= (AudioClip)Resources.Load("S8Fruit/Audio/win77", typeof(AudioClip));
                 Sound_Audio.Play();

@@ -4,7 +4,7 @@ using UnityEngine.SocialPlatforms;
 public class GameData : MonoBehaviour {
 	public static long MyCredit=10000;
 	public static int LanguageMode;
-	public static bool NeedColseTipBox;
+	public static bool NeedCloseTipBox;
 	public static int NeedSpin_Cnt;
 	// Use this for initialization
 	void Start () {	
