@@ -376,12 +376,7 @@ namespace UnityEngine
 	}
 }
 
-// Imported by the scripts and otherwise unused: one type each, so that the namespaces exist.
-namespace UnityEngine.EventSystems
-{
-	public class EventSystem { }
-}
-
+// Imported by GameData and otherwise unused: one type, so that the namespace exists.
 namespace UnityEngine.SocialPlatforms
 {
 	public class Local { }
